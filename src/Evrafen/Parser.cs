@@ -1,3 +1,5 @@
+using Evrafen.Connection;
+
 namespace Evrafen
 {
 	// Parser state definitions
@@ -11,7 +13,7 @@ namespace Evrafen
 	// 6b. If DLE End move to 7 complete else move to error get ready for next message
 	// 7. Reset
 
-	internal static class Parser
+	internal class EVRAFENParser : IParser
 	{
 		// Parser states
 			private const int	START		= 1;
@@ -22,21 +24,21 @@ namespace Evrafen
 			private const int	ENDTRIGGER1	= 6;
 			private const int	COMPLETE	= 7;
 			private const int	MAXRECLEN	= 8192;
-			private static int RecordState	= START;
+			private int RecordState	= START;
 
 		// Record structure
-			public static uint	RecordLength	= 0;
-			public static byte	RecordID		= 0;
-			public static byte[] RecordData		= new byte[MAXRECLEN];
+			public uint	RecordLength	{ get; private set; }
+			public byte	RecordID		{ get; private set; }
+			public byte[] RecordData		{ get; } = new byte[MAXRECLEN];
 
 		//Record out structure
-			public static uint	RecordOutLength	= 0;
-			public static byte[] RecordOut		= new byte[MAXRECLEN];
+			public uint	RecordOutLength	{ get; private set; }
+			public byte[] RecordOut		{ get; } = new byte[MAXRECLEN];
 
 		// Checksum count
-  		    private static uint cs_count = 0;
+  		    private uint cs_count = 0;
 		
-		public static void Reset()
+		public void Reset()
 		{
 			RecordState	= START;
 			RecordLength  = 0;
@@ -44,7 +46,7 @@ namespace Evrafen
 			for(short i = 0; i < MAXRECLEN; i++) RecordData[i] = 0;
 		}
 
-		public static int Process(byte data)
+		public int Process(byte data)
 		{
 			switch(RecordState)
 			{
@@ -151,7 +153,7 @@ namespace Evrafen
 			return 0;
 		}
 
-		private static short Checksum()
+		private short Checksum()
 		{	
 			byte calc = RecordID;
 
@@ -172,7 +174,7 @@ namespace Evrafen
 		/// </summary>
 		/// <returns>Returns true if current record is complete, otherwise false</returns>
 
-		public static bool RecordComplete()
+		public bool RecordComplete()
 		{
 			if(RecordState == COMPLETE) return true;
 			else return false;
@@ -182,7 +184,7 @@ namespace Evrafen
 		/// Only framing and escaping are added here, and no checksum is computed. The output can
 		/// reach 2 * inlen + 4 bytes, so inlen above 4094 can run past RecordOut.
 		/// </summary>
-		public static void Format(byte[] inrec, uint inlen)	// Takes packet of bytes and appends the EVRAFEN trigger and escape sequences to any 0x11's
+		public void Format(byte[] inrec, uint inlen)	// Takes packet of bytes and appends the EVRAFEN trigger and escape sequences to any 0x11's
 		{
 			uint outindex = 0;														// First take the passed record and build a new array with EVRAFEN headers
 			RecordOut[outindex++] = 0x11;											// Headers are 0x11, 0x12

@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows;
 using System.Windows.Forms;
 using System.Threading;
-using Evrafen.Usb;
-using Evrafen.Drawing;
 using Evrafen.Registry;
 
 namespace WolfHoundPro
@@ -46,6 +44,7 @@ namespace WolfHoundPro
         private PictureBox TitleBox;
         private Panel ModePanel;
         private Button StatisticButton;
+        private Button MessageButton;
         private Button RealTimeButton;
         private Panel MenuPanel;
         private Panel DisplayPanel;
@@ -83,6 +82,7 @@ namespace WolfHoundPro
             this.TitleBox = new System.Windows.Forms.PictureBox();
             this.ModePanel = new System.Windows.Forms.Panel();
             this.StatisticButton = new System.Windows.Forms.Button();
+            this.MessageButton = new System.Windows.Forms.Button();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
             this.RealTimeButton = new System.Windows.Forms.Button();
             this.MenuPanel = new System.Windows.Forms.Panel();
@@ -240,6 +240,7 @@ namespace WolfHoundPro
             // 
             this.ModePanel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(109)))), ((int)(((byte)(109)))), ((int)(((byte)(109)))));
             this.ModePanel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+            this.ModePanel.Controls.Add(this.MessageButton);
             this.ModePanel.Controls.Add(this.StatisticButton);
             this.ModePanel.Controls.Add(this.RealTimeButton);
             this.ModePanel.Dock = System.Windows.Forms.DockStyle.Left;
@@ -264,6 +265,20 @@ namespace WolfHoundPro
             this.StatisticButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
             this.StatisticButton.UseVisualStyleBackColor = false;
             this.StatisticButton.Click += new System.EventHandler(this.StatisticButton_Click);
+            // 
+            // MessageButton
+            // 
+            this.MessageButton.BackColor = System.Drawing.Color.DimGray;
+            this.MessageButton.Dock = System.Windows.Forms.DockStyle.Top;
+            this.MessageButton.Font = new System.Drawing.Font("Segoe UI", 14.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.MessageButton.ForeColor = System.Drawing.Color.White;
+            this.MessageButton.Location = new System.Drawing.Point(0, 190);
+            this.MessageButton.Name = "MessageButton";
+            this.MessageButton.Size = new System.Drawing.Size(196, 93);
+            this.MessageButton.TabIndex = 2;
+            this.MessageButton.Text = "  MESSAGES";
+            this.MessageButton.UseVisualStyleBackColor = false;
+            this.MessageButton.Click += new System.EventHandler(this.MessageButton_Click);
             // 
             // imageList1
             // 
@@ -303,6 +318,7 @@ namespace WolfHoundPro
             this.MenuPanel.Name = "MenuPanel";
             this.MenuPanel.Size = new System.Drawing.Size(983, 57);
             this.MenuPanel.TabIndex = 7;
+            this.MenuPanel.Paint += new System.Windows.Forms.PaintEventHandler(this.WarningPanel_Paint);
             // 
             // SettingsButton
             // 
@@ -458,6 +474,7 @@ namespace WolfHoundPro
             {
                 case Mode.RealTime: rt.Hibernate(); break;
                 case Mode.Statistics: st.Hibernate(); break;
+                case Mode.Messages: msg.Hibernate(); break;
             }
             // Last records the state being left, so that Mode.Return can go back to it.
             State.Last = State.Current;
@@ -471,6 +488,7 @@ namespace WolfHoundPro
             {
                 case Mode.RealTime: rt.Restore(); break;
                 case Mode.Statistics: st.Restore(); break;
+                case Mode.Messages: msg.Restore(); break;
             }
         }
 
@@ -478,6 +496,7 @@ namespace WolfHoundPro
         {
             rt.Dispose();
             st.Dispose();
+            msg.Dispose();
         }
 
         private void FlashTimer_Tick(object sender, System.EventArgs e)
@@ -502,7 +521,7 @@ namespace WolfHoundPro
 
             rt = new RealTime(DisplayPanel, Hound, db);
             rt.Return += new ReturnEventHandler(ModeReturn);
-            // Both views are hibernated before the first ChangeState, so only the view that is
+            // Every view is hibernated before the first ChangeState, so only the view that is
             // restored becomes active.
             rt.Hibernate(); //Initial setup
  
@@ -510,8 +529,12 @@ namespace WolfHoundPro
             st.Return += new ReturnEventHandler(ModeReturn);
             st.Hibernate(); //Initial setup
 
-            // ChangeState hibernates State.Current first, so rt and st must exist before this
-            // call.
+            msg = new Messages(DisplayPanel, Hound, db);
+            msg.Return += new ReturnEventHandler(ModeReturn);
+            msg.Hibernate(); //Initial setup
+
+            // ChangeState hibernates State.Current first, so rt, st and msg must exist before
+            // this call.
             ChangeState(Mode.RealTime);
             
             Connect();
@@ -574,9 +597,8 @@ namespace WolfHoundPro
 
         private void ClockTimer_Tick(object sender, EventArgs e)
         {
-            // The short time format shows no seconds. The clock text changes once a minute even
-            // though the timer ticks every second.
-            tslClock.Text = DateTime.Now.ToShortTimeString();
+            // Shows hours, minutes and seconds, as the label's HH:MM:SS layout has them.
+            tslClock.Text = DateTime.Now.ToString("HH:mm:ss");
         }
 
         private void closeToolStripMenuItem_Click(object sender, EventArgs e)
@@ -605,7 +627,8 @@ namespace WolfHoundPro
 
         private void CloseButton_Click(object sender, EventArgs e)
         {
-            Hound.StopMeasurement();
+            // With no unit connected there is no port to stop measurement through.
+            if (Connected) Hound.StopMeasurement();
             // Waits 500 ms after stopping measurement before the form closes and disconnects.
             Thread.Sleep(500);
             Close();
@@ -703,8 +726,9 @@ namespace WolfHoundPro
            UserSettings settings = new UserSettings();
            settings.ShowDialog();
            
-           // Measurement restarts with the band from Settings however the dialog was closed.
-           Hound.StartMeasurement((byte)Settings.Band, 0);
+           // Measurement restarts with the band from Settings however the dialog was closed, as
+           // long as a unit is connected.
+           if (Connected) Hound.StartMeasurement((byte)Settings.Band, 0);
         }
 
         private void HelpMenuButton_Click(object sender, EventArgs e)

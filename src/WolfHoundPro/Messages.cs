@@ -64,6 +64,7 @@ namespace WolfHoundPro
             // 
             // StatusTimer
             // 
+            this.StatusTimer.Enabled = true;
             this.StatusTimer.Tick += new System.EventHandler(this.StatusTimer_Tick);
             // 
             // RealTime
@@ -74,6 +75,7 @@ namespace WolfHoundPro
             this.Controls.Add(this.StatusBox);
             this.Name = "RealTime";
             this.Size = new System.Drawing.Size(749, 565);
+            this.Resize += new System.EventHandler(this.Messages_Resize);
             this.ResumeLayout(false);
 
         }

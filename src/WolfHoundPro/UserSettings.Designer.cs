@@ -12,7 +12,7 @@ namespace WolfHoundPro {
       /// the contents of this method with the code editor.
       /// </summary>
       private void InitializeComponent() {
-         System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WolfHoundPro.UserSettings));
+         System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UserSettings));
          this.BasePanel = new System.Windows.Forms.Panel();
          this.ThresholdPanel = new System.Windows.Forms.Panel();
          this.Hint = new System.Windows.Forms.Label();

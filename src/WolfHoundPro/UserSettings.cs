@@ -50,8 +50,9 @@ namespace WolfHoundPro {
          // The cast drops any fraction of the decimal Value.
          Settings.AlertThreshold = (int)AlertThreshold.Value;
          Settings.DropThreshold = (int)DropThreshold.Value;
-         // This relies on cbBand's items staying in the same order as BandList.
-         Settings.Band = Settings.BandList[cbBand.SelectedIndex].index;
+         // This relies on cbBand's items staying in the same order as BandList. With no band
+         // selected, as with no unit attached, the band stays as it was.
+         if (cbBand.SelectedIndex != -1) Settings.Band = Settings.BandList[cbBand.SelectedIndex].index;
          if (SoundOn.Checked) Settings.Sound = true;
          else Settings.Sound = false;
          Close();

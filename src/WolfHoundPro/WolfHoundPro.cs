@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data;
 using WolfHoundPro;
@@ -286,7 +287,6 @@ namespace WolfHoundPro
             }
         }
 
-		public delegate void MeasureDataHandler(object sender, MeasureData d);
 		public event MeasureDataHandler OnMeasureData; 		 
 		 
         protected virtual void NewMeasureData(MeasureData d)
@@ -298,6 +298,8 @@ namespace WolfHoundPro
         }
 
 	}
+
+	public delegate void MeasureDataHandler(object sender, MeasureData d);
 
     // 
     //  Generic message object carrying the ID of each received record
@@ -400,5 +402,51 @@ namespace WolfHoundPro
         public const int VS_INVALID = 2;
         public const int VS_VALID = 3;
         public static int Validation = VS_UNLOADED;
+    }
+
+    /// <summary>
+    /// User settings shared by all forms. The thresholds are readings from 0 to 100, and drop
+    /// stays below alert.
+    /// </summary>
+    public static class Settings
+    {
+        public static int AlertThreshold = 35;
+        public static int DropThreshold = 25;
+        public static int Band = WolfHoundPro.US_BAND;
+        public static bool Sound = true;
+        public static bool Detected = false;
+        public static List<BandItem> BandList = new List<BandItem>();
+    }
+
+    //
+    //  Views and connection types that Main switches between
+    //
+    public static class Mode
+    {
+        public const int RealTime = State.STATE_REALTIME;
+        public const int Statistics = State.STATE_STATISTICS;
+        public const int Messages = State.STATE_MESSAGE;
+        // Return goes back to the previous view, so no state uses its value.
+        public const int Return = -1;
+        public const byte USB = WolfHoundPro.CT_USB;
+    }
+
+    //
+    //  Record IDs that Main polls for
+    //
+    public static class Poll
+    {
+        public const byte Messages = 0;
+        public const byte Reading = WolfHoundPro.rspMeasurementData;
+    }
+
+    public delegate void ReturnEventHandler(object sender, ReturnEventArgs e);
+
+    /// <summary>
+    /// Raised by a view to ask Main for another view.
+    /// </summary>
+    public class ReturnEventArgs : EventArgs
+    {
+        public int Mode;
     }
 }

@@ -131,8 +131,9 @@ namespace Evrafen.Connection
                                 {
                                     // Record data is read from the parser before Reset, and
                                     // NewRecord is raised on the receive thread, so handlers must
-                                    // marshal to the UI themselves.
-                                    e = new RecordEventArgs(Parser.RecordID, Parser.RecordData, Parser.RecordLength);
+                                    // marshal to the UI themselves. The length handed on leaves
+                                    // out the checksum byte that ends the record.
+                                    e = new RecordEventArgs(Parser.RecordID, Parser.RecordData, Parser.RecordLength - 1);
                                     if (!ShuttingDown) OnNewRecord(e);
                                     Parser.Reset();
                                 }

@@ -2,6 +2,8 @@ using System;
 
 namespace Evrafen.Connection
 {
+    public delegate void RecordEventHandler(object sender, RecordEventArgs e);
+
     /// <summary>
     /// Event data for one received record; values are set once in the constructor and only exposed
     /// through read-only properties.
