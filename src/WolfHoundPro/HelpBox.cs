@@ -52,7 +52,6 @@ namespace WolfHoundPro {
          // 
          // OkPanel
          // 
-         this.OkPanel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(64)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
          this.OkPanel.Controls.Add(this.OK);
          this.OkPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
          this.OkPanel.Location = new System.Drawing.Point(0, 561);

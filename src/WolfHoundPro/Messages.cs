@@ -95,6 +95,8 @@ namespace WolfHoundPro
 			this.Height =0;
 			this.Visible = false;
 			this.Enabled = false;
+			// Only the view on screen drains the status queue, as in RealTime.
+			this.StatusTimer.Enabled = false;
 			
 		}
 
@@ -103,6 +105,7 @@ namespace WolfHoundPro
 			this.Dock = DockStyle.Fill;
 			this.Visible = true;
 			this.Enabled = true;
+			this.StatusTimer.Enabled = true;
 		}
 		 
 		public event ReturnEventHandler Return; 

@@ -56,6 +56,9 @@ namespace WolfHoundPro
 			Height = 0;
 			Visible = false;
 			Enabled = false;
+			// Only the view on screen drains the status queue, so each message lands in the list
+			// that is shown.
+			StatusTimer.Enabled = false;
 			
 			// Unsubscribes the handler stored by Restore; if Restore never ran, mdh is null and
 			// removing null leaves the event unchanged.
@@ -71,6 +74,7 @@ namespace WolfHoundPro
 			Dock = DockStyle.Fill;
 			Visible = true;
 			Enabled = true;
+			StatusTimer.Enabled = true;
 			
 			mdh = new MeasureDataHandler(NewMeasureData);
 			Hound.OnMeasureData += mdh;

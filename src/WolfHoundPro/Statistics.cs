@@ -58,6 +58,8 @@ namespace WolfHoundPro
             this.DetectChart.TabIndex = 0;
             this.DetectChart.XDivisions = 24;
             this.DetectChart.XInterval = 60;
+            this.DetectChart.YDivisions = 11;
+            this.DetectChart.YMax = 10;
             this.DetectChart.BottomCaption = "Time";
             this.DetectChart.LeftCaption = "Detections";
             // 
@@ -141,9 +143,8 @@ namespace WolfHoundPro
                 }
             }
 
-            // With eleven labels a range of 10 or 100 is labelled in tenths.
+            // With eleven labels, a range of 10 or 100 is labelled in tenths.
             DetectChart.NormalizeYRange();
-            DetectChart.YDivisions = 11;
             DetectChart.TopCaption = "Detections per Hour";
             DetectChart.TopCaption2 = "Calls: " + calls + "    Texts: " + texts + "    Registrations: " + regs;
             DetectChart.Invalidate();
