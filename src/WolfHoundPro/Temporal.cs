@@ -247,7 +247,9 @@ namespace WolfHoundPro
         {
             Point[] datapoints = new Point[Math.Min(XDivisions, XData.Count)];
             GraphicsPath filledcurve = new GraphicsPath();
-            Point p2 = new Point();
+            // With no samples yet, the closing segment below starts and ends at the bottom-right
+            // corner, so nothing is drawn.
+            Point p2 = new Point(ChartRight, ChartBottom);
             Point p1 = new Point();
 
             double[] dataarray = XData.ToArray();
