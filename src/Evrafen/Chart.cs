@@ -144,6 +144,10 @@ namespace Evrafen
 		  // Parent is set after initialisation, so the control is added to c's Controls
 		  // collection.
 		  Parent = c;
+
+		  // The designer size is set before Resize is attached, so the layout is worked out here
+		  // once.
+		  Chart_Resize(this, EventArgs.Empty);
 		}
 
 		protected override void Dispose(bool disposing)
@@ -245,9 +249,9 @@ namespace Evrafen
 				Font f3S = new Font(FontFamily.GenericSansSerif, 16, FontStyle.Regular, GraphicsUnit.Point);
 				// Labels go in the second quarter of the space below the plot, centred on each
 				// tick.
-				rect.Y = ChartBottom + (Bottom - ChartBottom) / 4;
+				rect.Y = ChartBottom + (Height - ChartBottom) / 4;
 				rect.X = itemx - (dx / 2);
-				rect.Height = (Bottom - ChartBottom) / 4;
+				rect.Height = (Height - ChartBottom) / 4;
 				rect.Width = dx;
 				f3S = Toolbox.MaxFont(8, 24, rect.Size, "XXXXXX", f3S);
 
@@ -259,7 +263,7 @@ namespace Evrafen
 					if (itemx != ChartLeft)
 					{
 						g.DrawString(item, f3S, Brushes.Black, rect, format);
-						g.DrawLine(Pens.Silver, itemx, ChartTop, itemx, ChartBottom + (Bottom - ChartBottom) / 8);
+						g.DrawLine(Pens.Silver, itemx, ChartTop, itemx, ChartBottom + (Height - ChartBottom) / 8);
 					}
 
 					nLegend++;
@@ -359,6 +363,8 @@ namespace Evrafen
 
 			// The line is drawn after the fill so the fill does not cover it.
 			g.DrawPath(Pens.Red, linePath);		
+			axisPath.Dispose();
+			linePath.Dispose();
 		}
 
 		/// <summary>
@@ -381,8 +387,10 @@ namespace Evrafen
 			int range = YMax - YMin;
 			// Screen y grows downward, so the scaled value is subtracted from ChartBottom. With
 			// ChartHeight 240, YMax 100, YMin 0 and val 50, the point lands 120 pixels above
-			// ChartBottom. Results are clamped, so values above YMax are drawn at ChartTop.
-			return Math.Min(Math.Max(ChartTop, ChartBottom - val * ChartHeight / range), ChartBottom);
+			// ChartBottom. Results are clamped, so values above YMax are drawn at ChartTop. A
+			// range of 0 puts every value on the x axis.
+			if (range == 0) return ChartBottom;
+			return Math.Min(Math.Max(ChartTop, ChartBottom - (val - YMin) * ChartHeight / range), ChartBottom);
 		}
 
 		/// <summary>
@@ -405,7 +413,8 @@ namespace Evrafen
 			format.Alignment = StringAlignment.Center;
 			format.LineAlignment = StringAlignment.Center;
 
-			if (MouseInChart)
+			// With no data set yet there is no bin to show.
+			if (MouseInChart && XData != null)
 			{
 				//
 				// Draw at mouse location
@@ -419,7 +428,7 @@ namespace Evrafen
 				rect.X = MousePoint.X - ChartWidth / 10;
 				rect.Y = ChartBottom + 10;
 				rect.Width = ChartWidth / 5;
-				rect.Height = (Bottom - ChartBottom) / 4;
+				rect.Height = (Height - ChartBottom) / 4;
 				// This traces a box below the axis with a notch rising to the axis at the mouse x,
 				// forming a pointer.
 				path.AddLine(rect.X, rect.Y, MousePoint.X - 10, rect.Y);
@@ -511,9 +520,9 @@ namespace Evrafen
 			BottomCaptionRect.X = ChartLeft;
 			// The bottom caption fills the lower half of the space below the plot. The x tick
 			// labels use the quarter above it.
-			BottomCaptionRect.Y = (Bottom + ChartBottom) / 2;
+			BottomCaptionRect.Y = (Height + ChartBottom) / 2;
 			BottomCaptionRect.Width = ChartWidth;
-			BottomCaptionRect.Height = (Bottom - ChartBottom) / 3;
+			BottomCaptionRect.Height = (Height - ChartBottom) / 3;
 		}
 
 		/// <summary>
@@ -634,6 +643,7 @@ namespace Evrafen
 			DrawGrid(g);
 			DrawData(g);
 			DrawStatLine(g);
+			g.Dispose();
 
 			return bmp;
 

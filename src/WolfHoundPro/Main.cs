@@ -615,6 +615,7 @@ namespace WolfHoundPro
             // Connected is checked first so the unit is not disconnected twice after Disconnect
             // has already run.
             if (Connected) Hound.Disconnect();
+            if (db != null) db.Close();
         }
 
         private void Main_Resize(object sender, EventArgs e)

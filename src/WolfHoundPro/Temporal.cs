@@ -103,8 +103,8 @@ namespace WolfHoundPro
             DrawData(g);
             int y = ToChartY(Settings.AlertThreshold);
             // The label box sits in the right margin beside the chart. Its height is a quarter of
-            // the bottom margin (Bottom - ChartBottom).
-            RectangleF r = new RectangleF(ChartRight, y, Width - ChartRight, (Bottom - ChartBottom) / 4);
+            // the bottom margin (Height - ChartBottom).
+            RectangleF r = new RectangleF(ChartRight, y, Width - ChartRight, (Height - ChartBottom) / 4);
             Font f = new Font(FontFamily.GenericSansSerif, 16f, FontStyle.Regular, GraphicsUnit.Point);
             f = Evrafen.Toolbox.MaxFont(8, 24, r.Size, "XXXXXX", f);
 
@@ -218,9 +218,9 @@ namespace WolfHoundPro
                 int val2 = ChartLeft;
                 f = new Font(FontFamily.GenericSansSerif, 16f, FontStyle.Regular, GraphicsUnit.Point);
                 xbounds = new RectangleF();
-                xbounds.Y = ChartBottom + (Bottom - ChartBottom) / 4;
+                xbounds.Y = ChartBottom + (Height - ChartBottom) / 4;
                 xbounds.X = val2 - w/2;
-                xbounds.Height = (Bottom - ChartBottom) / 4;
+                xbounds.Height = (Height - ChartBottom) / 4;
                 xbounds.Width = w;
                 f = Evrafen.Toolbox.MaxFont(8, 24, xbounds.Size, "XXXXXX", f);
                 int i = 0;
@@ -230,7 +230,7 @@ namespace WolfHoundPro
                     {
 
                         g.DrawString(datestring, f, Brushes.Black, xbounds, sf);
-                        g.DrawLine(Pens.Silver, val2, ChartTop, val2, ChartBottom + (Bottom - ChartBottom) / 8);
+                        g.DrawLine(Pens.Silver, val2, ChartTop, val2, ChartBottom + (Height - ChartBottom) / 8);
                     }
                     i++;
                     val2 = ChartLeft + (i) * ChartWidth / LegendX.Count;
@@ -319,7 +319,7 @@ namespace WolfHoundPro
                         Minutes.AddLine(new Point(p1.X, ChartBottom), new Point(p1.X, ChartTop));
                         Minutes.CloseFigure();
                         minutes = timearray[val].Minute;
-                        RectangleF r = new RectangleF(p1.X, ChartBottom, ChartWidth/20, (Bottom - ChartBottom) / 4);
+                        RectangleF r = new RectangleF(p1.X, ChartBottom, ChartWidth/20, (Height - ChartBottom) / 4);
                         Font f = new Font(FontFamily.GenericSansSerif, 16f, FontStyle.Regular, GraphicsUnit.Point);
                         f = Evrafen.Toolbox.MaxFont(8, 24, r.Size, "XXXXXX", f);
                         g.DrawString(timearray[val].ToShortTimeString(), f, Brushes.Black, r, sf);
@@ -347,12 +347,15 @@ namespace WolfHoundPro
             if (datapoints.Length >= 2)
                 g.DrawLines(Pens.Black, datapoints);
             g.DrawPath(Pens.Black, Minutes);
+            filledcurve.Dispose();
+            Whitered.Dispose();
+            Minutes.Dispose();
         }
         private int ToChartX(int val)
         {
             // Maps column 0..XDivisions-1 across the full chart width, clamped to the chart. With
-            // XDivisions 1 this divides by zero.
-            return Math.Min(Math.Max(ChartLeft, (val) * ChartWidth / (XDivisions-1) + ChartLeft), ChartRight);
+            // XDivisions 1 the one column stands at ChartLeft.
+            return Math.Min(Math.Max(ChartLeft, (val) * ChartWidth / Math.Max(1, XDivisions-1) + ChartLeft), ChartRight);
         }
         private int ToChartY(double val)
         {
@@ -391,9 +394,9 @@ namespace WolfHoundPro
             LeftCaptionRect.Height = ChartLeft / 2 ;
 
             BottomCaptionRect.X = ChartLeft;
-            BottomCaptionRect.Y = (Bottom + ChartBottom) / 2;
+            BottomCaptionRect.Y = (Height + ChartBottom) / 2;
             BottomCaptionRect.Width = ChartWidth;
-            BottomCaptionRect.Height = (Bottom - ChartBottom) / 3;
+            BottomCaptionRect.Height = (Height - ChartBottom) / 3;
         }
 
         protected override void Dispose(bool disposing)

@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text;
+using System.Threading;
 using Evrafen;
+using Evrafen.Connection;
 using Xunit;
 
 namespace WolfHoundPro.Tests
@@ -18,6 +21,8 @@ namespace WolfHoundPro.Tests
             hound.OnData += (sender, d) => { lock (ids) ids.Add(d.id); };
 
             Assert.True(hound.Connect(WolfHoundPro.CT_USB));
+            List<RecordEventArgs> records = new List<RecordEventArgs>();
+            hound.Port.NewRecord += (sender, e) => { lock (records) records.Add(e); };
             try
             {
                 hound.GetFirmwareVersion();
@@ -31,6 +36,9 @@ namespace WolfHoundPro.Tests
                 Assert.Equal(1900, hound.MData.frequency);
                 Assert.Equal(45.7, hound.MData.reading, 6);
                 lock (ids) Assert.Equal(new[] { 1, 2, 6, 7, 7, 3, 16 }, ids.Take(7));
+
+                // A record kept past its event still holds its own bytes.
+                lock (records) Assert.Equal("2.4.1", Encoding.ASCII.GetString(records[0].Data, 0, (int)records[0].Length));
             }
             finally
             {
@@ -43,6 +51,35 @@ namespace WolfHoundPro.Tests
         {
             Helpers.Unit();
             Assert.False(new WolfHoundPro().Connect(WolfHoundPro.CT_USB));
+        }
+
+        [Fact]
+        public void PortalGetsPastARecordNoOneHearsAndDropsTheLinkWhenAWriteFails()
+        {
+            Helpers.Unit("firmware 2.4.1", "serial WH0417");
+            Portal port = new Portal(new EVRAFENParser(), new USB());
+            Assert.True(port.Connect(0));
+            try
+            {
+                // The firmware record arrives before anyone listens; the next record still comes.
+                port.Write(new byte[] { WolfHoundPro.cmdGetFirmwareVersion }, 1);
+                Thread.Sleep(300);
+                List<int> ids = new List<int>();
+                port.NewRecord += (sender, e) => { lock (ids) ids.Add(e.ID); };
+                port.Write(new byte[] { WolfHoundPro.cmdGetSerialNumber }, 1);
+                Helpers.Pump(2000, () => { lock (ids) return ids.Count > 0; });
+                lock (ids) Assert.Equal(new[] { WolfHoundPro.rspGetSerialNumber }, ids);
+
+                // The unit is unplugged: the next write fails and the link is down.
+                FTD2XX.Close(IntPtr.Zero);
+                port.Write(new byte[] { WolfHoundPro.cmdGetSerialNumber }, 1);
+                Helpers.Pump(2000, () => !port.Connected);
+                Assert.False(port.Connected);
+            }
+            finally
+            {
+                port.Close();
+            }
         }
 
         [Fact]

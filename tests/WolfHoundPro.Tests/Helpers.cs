@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -58,6 +59,21 @@ namespace WolfHoundPro.Tests
             {
                 Application.DoEvents();
                 Thread.Sleep(10);
+            }
+        }
+
+        /// <summary>
+        /// Every pixel that the control paints.
+        /// </summary>
+        public static int[] Pixels(Control c)
+        {
+            using (Bitmap bmp = new Bitmap(c.Width, c.Height))
+            {
+                c.DrawToBitmap(bmp, new Rectangle(0, 0, c.Width, c.Height));
+                int[] pixels = new int[bmp.Width * bmp.Height];
+                for (int i = 0; i < pixels.Length; i++)
+                    pixels[i] = bmp.GetPixel(i % bmp.Width, i / bmp.Width).ToArgb();
+                return pixels;
             }
         }
 

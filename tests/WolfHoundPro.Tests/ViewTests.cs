@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Evrafen;
@@ -45,6 +46,18 @@ namespace WolfHoundPro.Tests
                 rt.Hibernate();
                 hound.Push(850, 80);
                 Assert.False(Settings.Detected);
+
+                // The strip chart draws the same wherever it stands in its panel, and with a
+                // single column.
+                Temporal ot = Helpers.Find<Temporal>(rt, "Temporal");
+                ot.SetBounds(0, 0, 568, 400);
+                int[] atTop = Helpers.Pixels(ot);
+                ot.SetBounds(0, 300, 568, 401);
+                ot.SetBounds(0, 300, 568, 400);
+                Assert.Equal(atTop, Helpers.Pixels(ot));
+                ot.XDivisions = 1;
+                ot.PushData(50);
+                Helpers.Pixels(ot);
             }
         }
 
@@ -150,16 +163,61 @@ namespace WolfHoundPro.Tests
             Assert.Equal("192.168.1.20", ip.Address);
             ip.Address = "10.0.300.7";
             Assert.Equal("10.0..7", ip.Address);
+            // A partial address fills the boxes it reaches and empties the rest.
+            ip.Address = "10.0";
+            Assert.Equal("10.0..", ip.Address);
+            ip.Address = "";
+            Assert.Equal("0.0.0.0", ip.Address);
 
             using (Form host = new Form())
             {
-                Chart chart = new Chart(host);
+                HoverChart chart = new HoverChart(host);
+                // The mouse over the plot before any data is set.
+                chart.Hover(300, 200);
+                chart.GetImage().Dispose();
+                chart.Hover(0, 0);
+
                 chart.XDivisions = 3;
                 chart.SetData(1, 5);
                 chart.NormalizeYRange();
-                using (System.Drawing.Image image = chart.GetImage())
+                using (Bitmap image = (Bitmap)chart.GetImage())
+                {
                     Assert.Equal(chart.Size, image.Size);
+                    // Laid out from the start: below bin 1's 5 of 10 the area is filled.
+                    Assert.Equal(Color.PaleGoldenrod.ToArgb(), image.GetPixel(225, 300).ToArgb());
+                }
+
+                // On a y axis from 4 to 6, a 5 stands halfway up, not at the top; on one from 4 to
+                // 4 it lies on the x axis.
+                chart.YMin = 4;
+                chart.YMax = 6;
+                using (Bitmap image = (Bitmap)chart.GetImage())
+                    Assert.NotEqual(Color.PaleGoldenrod.ToArgb(), image.GetPixel(225, 150).ToArgb());
+                chart.YMax = 4;
+                chart.GetImage().Dispose();
+
+                // It draws the same wherever it stands in its parent.
+                chart.LegendX.AddRange(new[] { "00:00", "01:00", "02:00" });
+                chart.BottomCaption = "Time";
+                chart.SetBounds(0, 0, 615, 400);
+                int[] atTop = Helpers.Pixels(chart);
+                chart.SetBounds(0, 300, 615, 401);
+                chart.SetBounds(0, 300, 615, 400);
+                Assert.Equal(atTop, Helpers.Pixels(chart));
             }
+        }
+    }
+
+    /// <summary>
+    /// A Chart the mouse can be moved over.
+    /// </summary>
+    class HoverChart : Chart
+    {
+        public HoverChart(Control c) : base(c) { }
+
+        public void Hover(int x, int y)
+        {
+            OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, x, y, 0));
         }
     }
 }

@@ -49,8 +49,11 @@ namespace Evrafen.Connection
                 for (int i = 1; i <= 3; i++)
                 {
                     tokenlength = (address.IndexOf('.', position, address.Length - position)) - position;
+                    // With no dot left, the rest of the text is this octet and the boxes after it
+                    // are emptied.
+                    if (tokenlength < 0) tokenlength = address.Length - position;
                     SubAddress[i].Text = address.Substring(position, tokenlength);
-                    position = position + tokenlength + 1;
+                    position = Math.Min(address.Length, position + tokenlength + 1);
                 }
 
                 SubAddress[4].Text = address.Substring(position);

@@ -17,8 +17,7 @@ namespace Evrafen.Connection
         Thread SendThread;
 
         /// <summary>
-        /// Non-synchronized Queue: Write enqueues on the caller's thread while Send dequeues on its
-        /// own.
+        /// Synchronized Queue: Write enqueues on the caller's thread while Send dequeues on its own.
         /// </summary>
         Queue WriteQ;
         Queue ReadQ;
@@ -45,7 +44,7 @@ namespace Evrafen.Connection
         public Portal(IParser parser, IConnection connection)
         {
             ShuttingDown = false;
-            WriteQ = new Queue();
+            WriteQ = Queue.Synchronized(new Queue());
             WriteQ.Clear();
             ReadQ = new Queue();
             ReadQ.Clear();
@@ -86,9 +85,13 @@ namespace Evrafen.Connection
                     {
                         Connected = true;
                         StatusString = "Connected";
+                        // Background threads, so they don't keep the process alive when Close
+                        // is never called.
                         ReceiveThread = new Thread(Receive);
+                        ReceiveThread.IsBackground = true;
                         ReceiveThread.Start();
                         SendThread = new Thread(Send);
+                        SendThread.IsBackground = true;
                         SendThread.Start();
                         bytesTransmitted = 0;
                         bytesReceived = 0;
@@ -180,7 +183,9 @@ namespace Evrafen.Connection
                     length = t.Length;
                     try
                     {
-                        Connection.Write(t, (uint)length);
+                        // The connection reports a failed write as 0xFFFF rather than throwing.
+                        if (Connection.Write(t, (uint)length) == 0xFFFF)
+                            throw new Exception("Write failed");
                         bytesTransmitted += length;
                         PacketsSent++;
                     }
@@ -204,9 +209,9 @@ namespace Evrafen.Connection
 
         protected virtual void OnNewRecord(RecordEventArgs e)
         {
-            // Throws if no handler is subscribed. Receive's catch swallows that, and the record is
-            // lost.
-            NewRecord(this, e);
+            // With no handler subscribed the record goes unheard, and Receive goes on to the next.
+            if (NewRecord != null)
+                NewRecord(this, e);
         }
     }
 }

@@ -19,7 +19,7 @@ namespace Evrafen.Connection
             this.id = id;
             this.length = length;
             this.data = new byte[length];
-            this.data = data;
+            Array.Copy(data, this.data, length);
         }
 
         /// <summary>

@@ -38,28 +38,33 @@ namespace Evrafen.Connection
 		            	// setting succeeds.
 		            	if( ClrRts() == false )
 		            	{
-		            		// An early return leaves ftHandle open; Close still needs to be called
-		            		// to release it.
+		            		// An early return closes ftHandle again, as Portal never calls Close
+		            		// on a failed Open.
+		            		FTD2XX.Close( ftHandle );
 		            		return false;
 		            	}
 		            	
 		            	if( SetBaudRate(57600) == false )
 		            	{
+		            		FTD2XX.Close( ftHandle );
 		            		return false;
 		            	}
 		            	
 		            	if( SetDataParms() == false )
 		            	{
+		            		FTD2XX.Close( ftHandle );
 		            		return false;
 		            	}
 		            	
 		            	if( SetFlowControl() == false )
 		            	{
+		            		FTD2XX.Close( ftHandle );
 		            		return false;
 		            	}
 		            	
 		            	if( SetRts() == false )
 		            	{
+		            		FTD2XX.Close( ftHandle );
 		            		return false;
 		            	}
 		            	
