@@ -80,43 +80,12 @@ namespace WolfHoundPro
 			Hound.OnMeasureData += mdh;
 		}
 		
-		ReturnEventHandler returnHandler = null;
-		public event ReturnEventHandler Return
-		{
-			add
-			{
-				// Lock-free add: retry the combine until no other thread has replaced
-				// returnHandler between the read and the swap.
-				ReturnEventHandler eh = returnHandler;
-				ReturnEventHandler eh2;
-				
-	       		do
-	       		{
-	          		eh2 = eh;
-	          		ReturnEventHandler eh3 = (ReturnEventHandler)Delegate.Combine(eh2, value);
-	          		eh = System.Threading.Interlocked.CompareExchange(ref returnHandler, eh3, eh2);
-	          	}
-	          	while(eh != eh2);
-			}
-			remove
-			{
-				ReturnEventHandler eh = returnHandler;
-				ReturnEventHandler eh2;
-				
-	       		do
-	       		{
-	          		eh2 = eh;
-	          		ReturnEventHandler eh3 = (ReturnEventHandler)Delegate.Remove(eh2, value);
-	          		eh = System.Threading.Interlocked.CompareExchange(ref returnHandler, eh3, eh2);
-	          	}
-	          	while(eh != eh2);
-			}
-		}
+		public event ReturnEventHandler Return;
 		
 		protected virtual void OnReturn(ReturnEventArgs e)
 		{
 			// Throws NullReferenceException when no Return subscriber is attached.
-			returnHandler(this, e);
+			Return(this, e);
 		}
 		
 		#region display
