@@ -47,8 +47,8 @@ namespace WolfHoundPro
             }
             set
             {
-                // The floor of 1 keeps ToDataY from dividing by zero. Changing the window size
-                // empties every sample queue, so the plot restarts blank.
+                // The floor of 1 keeps BinToChartX from dividing by zero. Changing the window
+                // size empties every sample queue, so the plot restarts blank.
                 _XDivisions = Math.Max(1,value);
                 XData.Clear();
                 XDataStartFlag.Clear();
@@ -215,33 +215,33 @@ namespace WolfHoundPro
             if (LegendX.Count > 1)
             {
                 int w = ChartWidth / LegendX.Count;
-                int val2 = ChartLeft;
+                int itemx = ChartLeft;
                 f = new Font(FontFamily.GenericSansSerif, 16f, FontStyle.Regular, GraphicsUnit.Point);
                 xbounds = new RectangleF();
                 xbounds.Y = ChartBottom + (Height - ChartBottom) / 4;
-                xbounds.X = val2 - w/2;
+                xbounds.X = itemx - w/2;
                 xbounds.Height = (Height - ChartBottom) / 4;
                 xbounds.Width = w;
                 f = Evrafen.Toolbox.MaxFont(8, 24, xbounds.Size, "XXXXXX", f);
                 int i = 0;
                 foreach (string datestring in LegendX)
                 {
-                    if (val2 != ChartLeft)
+                    if (itemx != ChartLeft)
                     {
 
                         g.DrawString(datestring, f, Brushes.Black, xbounds, sf);
-                        g.DrawLine(Pens.Silver, val2, ChartTop, val2, ChartBottom + (Height - ChartBottom) / 8);
+                        g.DrawLine(Pens.Silver, itemx, ChartTop, itemx, ChartBottom + (Height - ChartBottom) / 8);
                     }
                     i++;
-                    val2 = ChartLeft + (i) * ChartWidth / LegendX.Count;
-                    xbounds.X = val2 - w/2;
+                    itemx = ChartLeft + (i) * ChartWidth / LegendX.Count;
+                    xbounds.X = itemx - w/2;
                 }
             }
         }
         /// <summary>
-        /// Newest samples are right-aligned. When fewer than XDivisions samples exist, val2 starts
-        /// at XDivisions - Count, leaving the left part empty. val indexes the sample arrays while
-        /// val2 indexes the screen column.
+        /// Newest samples are right-aligned. When fewer than XDivisions samples exist, column
+        /// starts at XDivisions - Count, leaving the left part empty. sample indexes the sample
+        /// arrays while column indexes the screen column.
         /// </summary>
         private void DrawData(Graphics g)
         {
@@ -253,88 +253,88 @@ namespace WolfHoundPro
             Point p1 = new Point();
 
             double[] dataarray = XData.ToArray();
-            bool[] flagarray = XDataStartFlag.ToArray();
-            bool[] flag2array = XDataCallFlag.ToArray();
-            bool[] flag3array = XDataStopFlag.ToArray();
-            GraphicsPath Whitered = new GraphicsPath();
+            bool[] startarray = XDataStartFlag.ToArray();
+            bool[] callarray = XDataCallFlag.ToArray();
+            bool[] stoparray = XDataStopFlag.ToArray();
+            GraphicsPath AlertBands = new GraphicsPath();
             DateTime[] timearray = XDataTime.ToArray();
             GraphicsPath Minutes = new GraphicsPath();
             int minutes = 0;
             bool fillit = false;
             filledcurve.ClearMarkers();
-            int val = 0;
-            int val2 = Math.Max(0, XDivisions - XData.Count);
+            int sample = 0;
+            int column = Math.Max(0, XDivisions - XData.Count);
 
-            while (val2 < XDivisions)
+            while (column < XDivisions)
             {
-                p1 = new Point(ToChartX(val2), ToChartY(dataarray[val]));
+                p1 = new Point(ToChartX(column), ToChartY(dataarray[sample]));
 
                 // The first point starts from the chart floor, so the filled curve closes against
                 // the bottom edge.
-                if (val == 0)
+                if (sample == 0)
                 {
                     p2.X = p1.X;
                     p2.Y = ChartBottom;
                 }
                 filledcurve.AddLine(p2, p1);
-                datapoints[val] = new Point(p1.X, p1.Y);
+                datapoints[sample] = p1;
                 // p2 becomes p1 before the flag checks, so the continuation branch below adds a
                 // zero-length segment at p1.
                 p2 = p1;
-                if (flagarray[val])
+                if (startarray[sample])
                 {
-                    Whitered.AddLine(new Point(p1.X, ChartBottom), new Point(p1.X, p1.Y));
+                    AlertBands.AddLine(new Point(p1.X, ChartBottom), p1);
                     fillit = true;
                 }
                 else
                 {
-                    if (flag2array[val])
+                    if (callarray[sample])
                     {
                         // When the window starts in the middle of an alert, the red band is opened
                         // from the floor at the first sample.
-                        if (val == 0)
+                        if (sample == 0)
                         {
-                            Whitered.AddLine(new Point(p1.X, ChartBottom), new Point(p1.X, p1.Y));
+                            AlertBands.AddLine(new Point(p1.X, ChartBottom), p1);
                             fillit = true;
                         }
                         else
-                            Whitered.AddLine(new Point(p2.X, p2.Y), new Point(p1.X, p1.Y));
+                            AlertBands.AddLine(p2, p1);
                     }
 
                 }
-                if (flag3array[val])
+                if (stoparray[sample])
                 {
-                    Whitered.AddLine(new Point(p1.X, p1.Y), new Point(p1.X, ChartBottom));
-                    Whitered.CloseFigure();
+                    AlertBands.AddLine(p1, new Point(p1.X, ChartBottom));
+                    AlertBands.CloseFigure();
                     fillit = false;
                 }
 
                 // A minute mark is drawn only for samples stamped exactly at second 0, once per
                 // minute value. A minute with no sample at second 0 gets no mark.
-                if (timearray[val].Second == 0)
+                if (timearray[sample].Second == 0)
                 {
-                    if (timearray[val].Minute != minutes)
+                    if (timearray[sample].Minute != minutes)
                     {
                         Minutes.StartFigure();
                         Minutes.AddLine(new Point(p1.X, ChartBottom), new Point(p1.X, ChartTop));
                         Minutes.CloseFigure();
-                        minutes = timearray[val].Minute;
+                        minutes = timearray[sample].Minute;
                         RectangleF r = new RectangleF(p1.X, ChartBottom, ChartWidth/20, (Height - ChartBottom) / 4);
                         Font f = new Font(FontFamily.GenericSansSerif, 16f, FontStyle.Regular, GraphicsUnit.Point);
                         f = Evrafen.Toolbox.MaxFont(8, 24, r.Size, "XXXXXX", f);
-                        g.DrawString(timearray[val].ToShortTimeString(), f, Brushes.Black, r, sf);
+                        g.DrawString(timearray[sample].ToShortTimeString(), f, Brushes.Black, r, sf);
                     }
                 }
-                val++;
-                val2++;
+                sample++;
+                column++;
 
             }
             // An alert still open at the newest sample is closed at the last point so the red
             // region fills.
             if (fillit)
             {
-                Whitered.AddLine(new Point(p1.X, ChartTop), new Point(p1.X, ChartBottom));
-                Whitered.CloseFigure();
+                AlertBands.AddLine(new Point(p1.X, ChartTop), new Point(p1.X, ChartBottom));
+                AlertBands.CloseFigure();
             }
             // Drops the curve to the bottom-right corner so the fill polygon closes along the
             // chart floor.
@@ -343,12 +343,12 @@ namespace WolfHoundPro
             filledcurve.AddLine(p2, p1);
             filledcurve.CloseFigure();
             g.FillPath(Brushes.PaleGoldenrod, filledcurve);
-            g.FillPath(Brushes.Red, Whitered);
+            g.FillPath(Brushes.Red, AlertBands);
             if (datapoints.Length >= 2)
                 g.DrawLines(Pens.Black, datapoints);
             g.DrawPath(Pens.Black, Minutes);
             filledcurve.Dispose();
-            Whitered.Dispose();
+            AlertBands.Dispose();
             Minutes.Dispose();
         }
         private int ToChartX(int val)
@@ -364,10 +364,9 @@ namespace WolfHoundPro
             // range 100, a value of 50 lands 100 px above ChartBottom. Results are clamped into
             // the chart.
             double y = ChartBottom - val * ChartHeight / span;
-            int out2 = Math.Min(Math.Max(ChartTop, (int)y), ChartBottom);
-            return out2;
+            return Math.Min(Math.Max(ChartTop, (int)y), ChartBottom);
         }
-        private int ToDataY(int val)
+        private int BinToChartX(int val)
         {
             return Math.Min(Math.Max(ChartLeft, (val) * ChartWidth / XDivisions + ChartLeft), ChartRight);
         }
