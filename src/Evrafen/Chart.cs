@@ -246,14 +246,14 @@ namespace Evrafen
 				// initial font size determined by bottom caption, as x ticks have to be
 				// within its bounds
 				//
-				Font f3S = new Font(FontFamily.GenericSansSerif, 16, FontStyle.Regular, GraphicsUnit.Point);
+				Font xFont = new Font(FontFamily.GenericSansSerif, 16, FontStyle.Regular, GraphicsUnit.Point);
 				// Labels go in the second quarter of the space below the plot, centred on each
 				// tick.
 				rect.Y = ChartBottom + (Height - ChartBottom) / 4;
 				rect.X = itemx - (dx / 2);
 				rect.Height = (Height - ChartBottom) / 4;
 				rect.Width = dx;
-				f3S = Toolbox.MaxFont(8, 24, rect.Size, "XXXXXX", f3S);
+				xFont = Toolbox.MaxFont(8, 24, rect.Size, "XXXXXX", xFont);
 
 				int nLegend = 0;
 
@@ -262,7 +262,7 @@ namespace Evrafen
 					// no x tick mark for first item; for other items, xtick + text are offset to the left of their bin
 					if (itemx != ChartLeft)
 					{
-						g.DrawString(item, f3S, Brushes.Black, rect, format);
+						g.DrawString(item, xFont, Brushes.Black, rect, format);
 						g.DrawLine(Pens.Silver, itemx, ChartTop, itemx, ChartBottom + (Height - ChartBottom) / 8);
 					}
 
@@ -292,8 +292,8 @@ namespace Evrafen
 				rect.Height = dy / 2;
 				rect.Width = ChartLeft / 2;
 
-				Font f5 = new Font(FontFamily.GenericSansSerif, 16, FontStyle.Regular, GraphicsUnit.Point);
-				f5 = Toolbox.MaxFont(8, 24, rect.Size, "XXXXXX", f5);
+				Font yFont = new Font(FontFamily.GenericSansSerif, 16, FontStyle.Regular, GraphicsUnit.Point);
+				yFont = Toolbox.MaxFont(8, 24, rect.Size, "XXXXXX", yFont);
 
 				for (int i = 0; i < YDivisions; ++i)
 				{
@@ -305,7 +305,7 @@ namespace Evrafen
 					// The first label is skipped because it would sit on the x axis.
 					if (i > 0)
 					{
-						g.DrawString(s, f5, Brushes.Black, rect, format);
+						g.DrawString(s, yFont, Brushes.Black, rect, format);
 						g.DrawLine(Pens.Silver, ChartLeft - 5, itemy, ChartRight, itemy);
 					}
 
@@ -397,7 +397,7 @@ namespace Evrafen
 		/// Translate bin number to chart x-value
 		/// </summary>
 		/// <param name="val">bin number</param>
-		int ToDataY(int val)
+		int BinToChartX(int val)
 		{
 			return Math.Min(Math.Max(ChartLeft, val * ChartWidth / XDivisions + ChartLeft), ChartRight);
 		}
@@ -613,12 +613,10 @@ namespace Evrafen
 		{
 			double dMax = 0;
 			double dPower;
-			int iXData;
 
 			foreach (int i in XData)
 			{
-				iXData = i;
-				dMax = Math.Max(dMax, iXData);
+				dMax = Math.Max(dMax, i);
 			}
 			// This rounds the largest value up to a power of ten. For example, 345 gives log10
 			// about 2.54, ceiling 3, so YMax is 1000. A value of exactly 1000 also gives 1000. An
