@@ -64,7 +64,7 @@ namespace WolfHoundPro
 
         public byte ConnectionType = CT_NONE;
         private USB usb = null;
-        private EVRAFENParser bparser = new EVRAFENParser();
+        private EVRAFENParser parser = new EVRAFENParser();
 
 		private byte RecID;
 		private byte[] RecData;
@@ -90,7 +90,7 @@ namespace WolfHoundPro
                 case CT_USB:
                     usb = new USB();
 
-                    Port = new Portal(bparser, usb);
+                    Port = new Portal(parser, usb);
                     Port.NewRecord += new RecordEventHandler(Port_NewRecord);
 
                     b = Port.Connect(0);
@@ -120,7 +120,6 @@ namespace WolfHoundPro
 	    private void Port_NewRecord(object sender, RecordEventArgs e)
 		{	
 			RecID = (byte)e.ID;
-			RecData = new byte[e.Length];
 			RecData = e.Data;
 			RecLength = e.Length;
 	
@@ -169,7 +168,7 @@ namespace WolfHoundPro
                     if (LoadBandIndex < NumBands)
                         GetBandInfo(LoadBandIndex);
                     else 
-                        StartMeasurement((byte)Settings.Band, (byte)0);	// start measurement
+                        StartMeasurement((byte)Settings.Band, 0);	// start measurement
                     break;
 
 				case rspStartMeasurement:
