@@ -577,7 +577,7 @@ namespace WolfHoundPro
         {
             // The reading is stored in tenths as an int, truncated. For example, 12.37 is stored
             // as 123.
-            db.InsertMain((int)md.frequency, (int)(md.reading * 10), Settings.AlertThreshold, Settings.DropThreshold);
+            db.InsertMain(md.frequency, (int)(md.reading * 10), Settings.AlertThreshold, Settings.DropThreshold);
         }
 
         private void NewData(object sender, Data d)
@@ -698,12 +698,11 @@ namespace WolfHoundPro
 
         private void StatisticButton_Click(object sender, EventArgs e)
         {
-           // Highlight colours are set after the state change. 105,105,105 is the same colour as
-           // DimGray.
+           // Highlight colours are set after the state change.
            ChangeState(Mode.Statistics);
 
            StatisticButton.BackColor = Color.DarkRed;
-           RealTimeButton.BackColor = Color.FromArgb(105, 105, 105);
+           RealTimeButton.BackColor = Color.DimGray;
         }
 
         private void RealTimeButton_Click(object sender, EventArgs e)
@@ -711,15 +710,15 @@ namespace WolfHoundPro
            ChangeState(Mode.RealTime);
           
            RealTimeButton.BackColor = Color.DarkRed;
-           StatisticButton.BackColor = Color.FromArgb(105, 105, 105);
+           StatisticButton.BackColor = Color.DimGray;
         }
 
         private void MessageButton_Click(object sender, EventArgs e)
         {
             ChangeState(Mode.Messages);
 
-            StatisticButton.BackColor = Color.FromArgb(105, 105, 105);
-            RealTimeButton.BackColor = Color.FromArgb(105, 105, 105);
+            StatisticButton.BackColor = Color.DimGray;
+            RealTimeButton.BackColor = Color.DimGray;
         }
 
         private void SettingsButton_Click(object sender, EventArgs e)
