@@ -18,7 +18,7 @@ namespace WolfHoundPro
 	{
 		IContainer components = null;
 		Bar2 bar = null;
-		Temporal ot = null;
+		Temporal plot = null;
 		WolfHoundPro Hound = null;
 		Evrafen.Data.Database db = null;
 		
@@ -159,16 +159,16 @@ namespace WolfHoundPro
 			bar.Width = Width/5;
 			bar.Height = Height;
 			
-			ot = new Temporal(DataPanel);
-			ot.Visible = true;
-			ot.Enabled = true;
+			plot = new Temporal(DataPanel);
+			plot.Visible = true;
+			plot.Enabled = true;
 			
-			ot.Left = 0;
-			ot.Top = 0;
-			ot.Width = Width/5;
-			ot.Height = Height;
+			plot.Left = 0;
+			plot.Top = 0;
+			plot.Width = Width/5;
+			plot.Height = Height;
 			// 300 divisions are labelled one minute, which assumes about five readings per second.
-			ot.XDivisions = 300; // 1 Minute
+			plot.XDivisions = 300; // 1 Minute
 		}
 		
 		MeasureDataHandler mdh = null;
@@ -178,7 +178,7 @@ namespace WolfHoundPro
 			{
 				// The cast to ushort wraps readings outside 0 to 65535 instead of failing.
 				bar.SetData((ushort)md.reading);
-				ot.PushData(md.reading);
+				plot.PushData(md.reading);
 				
 				// Hysteresis: Detected turns on at AlertThreshold and only turns off below
 				// DropThreshold, so readings between the two leave it unchanged.
@@ -209,12 +209,12 @@ namespace WolfHoundPro
 		{
 			// Resize can fire before Load has created the plot and bar, so both null checks are
 			// needed.
-			if( ot != null )
+			if( plot != null )
 			{
-				ot.Left = 0;
-				ot.Top = 0;
-				ot.Width = 8*DataPanel.Width/10;
-				ot.Height = DataPanel.Height;
+				plot.Left = 0;
+				plot.Top = 0;
+				plot.Width = 8*DataPanel.Width/10;
+				plot.Height = DataPanel.Height;
 			}
 			
 			if( bar != null )
@@ -230,7 +230,6 @@ namespace WolfHoundPro
 		
 		void ButtonPanel_Paint(object sender, PaintEventArgs e)
 		{
-			Graphics g = e.Graphics;
 		}
 		
 		
