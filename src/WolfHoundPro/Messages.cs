@@ -67,13 +67,13 @@ namespace WolfHoundPro
             this.StatusTimer.Enabled = true;
             this.StatusTimer.Tick += new System.EventHandler(this.StatusTimer_Tick);
             // 
-            // RealTime
+            // Messages
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.Gray;
             this.Controls.Add(this.StatusBox);
-            this.Name = "RealTime";
+            this.Name = "Messages";
             this.Size = new System.Drawing.Size(749, 565);
             this.Resize += new System.EventHandler(this.Messages_Resize);
             this.ResumeLayout(false);
